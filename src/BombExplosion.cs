@@ -51,9 +51,7 @@ public class BombExplosion : MonoBehaviour
 
     IEnumerator Explosion()
     {
-        // This fixed 5-second wait does not read countdownTime, so the displayed countdown and the
-        // blast can disagree.
-        yield return new WaitForSeconds(5f);
+        yield return new WaitForSeconds(countdownTime);
         Instantiate(explosionParticle, pos, Quaternion.identity);
 
         if (GlobalGameHandler.LevelNo == 1)

@@ -352,6 +352,7 @@ public class GamPlayController : MonoBehaviour {
 		// The flags are static and survive scene loads, so they are cleared on each start.
 		// Otherwise the last level's result would show at once.
 		Time.timeScale = 1f;
+		GlobalGameHandler.gameState = GlobalGameHandler.GameState.GameStart;
 
         GlobalGameHandler.LevelOverFlag =
             GlobalGameHandler.LevelPauseFlag =

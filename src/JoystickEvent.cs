@@ -4,6 +4,7 @@ using System.Collections;
 public class JoystickEvent : MonoBehaviour {
 	public Transform Player;
 	bool iGround;
+	bool levelFailStarted;
 
 	void Awake()
 	{
@@ -12,7 +13,11 @@ public class JoystickEvent : MonoBehaviour {
 	}
 
 	void Update () {
-		
+		// Once the player is out of health, the level fails two seconds later.
+		if (GlobalGameHandler.damage_player <= 0f && !levelFailStarted) {
+			levelFailStarted = true;
+			StartCoroutine (waitForLevelFail ());
+		}
 	}
 	
 	void OnEnable()

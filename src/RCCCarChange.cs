@@ -145,6 +145,12 @@ public class RCCCarChange : MonoBehaviour
             
             car.SetActive(true);
         }
+        // The mirror of PlayerSelect and ChangeControls: the chosen car gets control, a running
+        // engine and the camera.
+        BuutonFunctionHandler.CarObject.GetComponent<RCCCarControllerV2>().canControl = true;
+        BuutonFunctionHandler.CarObject.GetComponent<RCCCarControllerV2>().runEngineAtAwake = true;
+        BuutonFunctionHandler.CarObject.GetComponent<RCCCarControllerV2>().engineRunning = true;
+        rccCarCamera.playerCar = BuutonFunctionHandler.CarObject.transform;
     }
 
 }
