@@ -28,9 +28,10 @@ public static class Host
 		}
 	}
 
-	/// <summary>Loads the Mission scene at the given level, as the main menu would, and runs its first frame.</summary>
+	/// <summary>Launches the game on the Mission scene at the given level, and runs its first frame.</summary>
 	public static void Start (int levelNo)
 	{
+		Time.timeScale = 1f;
 		GlobalGameHandler.LevelNo = levelNo;
 		Engine.buildScene = Build;
 		Engine.Load ("Mission");
