@@ -244,8 +244,9 @@ public static class Host
 		enemyCar.gameObject.AddComponent<hoMove> ();
 		enemyCar.gameObject.AddComponent<TyerRotation> ().tyres = new [] { enemyCar.transform.GetChild (0) };
 		enemyCar.transform.GetChild (1).gameObject.AddComponent<RotateTurret1> ();
-		Obj ("Enemy Kicker", level [0], 0, 10).tag = "EnemyKick";
-		Get ("Enemy Kicker").AddComponent<KickController> ();
+		GameObject kicker = Obj ("Enemy Kicker", level [0], 0, 10);
+		kicker.tag = "EnemyKick";
+		kicker.AddComponent<KickController> ();
 		GameObject streetLight = Obj ("Street Light", level [0], 0, -10);
 		streetLight.tag = "StreetLight";
 		streetLight.AddComponent<Collider> ();
