@@ -222,6 +222,7 @@ public static class Host
 		game.TimesUpPanal = Obj ("TimesUpPanal");
 		game.PausePanel = Obj ("PausePanel");
 		Button ("Resume", game.PausePanel, cam, "OnResumeButtonPress");
+		Button ("Restart", game.PausePanel, cam, "OnRestartButtonPress");
 		game.SettingPanel = Obj ("SettingPanel");
 		Button ("Tilt", game.SettingPanel, cam, "SettingPanelTilt");
 		Button ("Arrows", game.SettingPanel, cam, "SettingPanelArrows");

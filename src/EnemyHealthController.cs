@@ -62,7 +62,7 @@ public class EnemyHealthController : MonoBehaviour {
 	}
 	/// <summary>
 	/// Only car enemies react to this call. Their mover and wheel components are removed and the
-	/// object is destroyed one second later.
+	/// object is destroyed one second later, so waitforLevel runs on GamPlayController, which outlives it.
 	/// </summary>
 	public void OnFire()
 	{
@@ -80,7 +80,7 @@ public class EnemyHealthController : MonoBehaviour {
 
 			GlobalGameHandler.LevelTargetCount--;
 			Destroy(gameObject,1);
-			StartCoroutine(waitforLevel());
+			FindObjectOfType<GamPlayController>().StartCoroutine(waitforLevel());
 		}
 	}
 	IEnumerator waitforLevel()

@@ -91,6 +91,7 @@ public class GamPlayController : MonoBehaviour {
 		}
 		FollowMe.Rescued = false;
 		BombExplosion.bombExploded = false;
+		BombExplosion.isExploded = false;
 		GlobalGameHandler.isDetected = false;
 
 	}
@@ -329,7 +330,7 @@ public class GamPlayController : MonoBehaviour {
 
 		try
 		{
-			GetComponent<RadarSystem> ().enabled=false;
+			GetComponent<RadarSystem> ().enabled=true;
 		}
 		catch{}
 		MoPubAds.hideBanner ();

@@ -100,6 +100,7 @@ public class RCCCarChange : MonoBehaviour
         {
             Debug.Log("I m i car");
             carUseButton.SetActive(false);
+            return;
         }
         robotControls.SetActive(true);
         foreach(GameObject car in carControls)

@@ -81,6 +81,7 @@ public class JobTests
 		Do ("press Resume");
 		Assert.False (Shown ("PausePanel"));
 		Assert.Equal (1f, Time.timeScale);
+		Assert.True (Host.Get ("Main Camera").GetComponent<RadarSystem> ().enabled);
 		Do ("key Escape");
 		Assert.True (Shown ("PausePanel"));
 		Do ("key Escape");
@@ -217,6 +218,10 @@ public class JobTests
 		Assert.False (Shown ("Countdown"));
 		Do ("wait 2");
 		Assert.True (Shown ("GameOverPanal"));
+		// Restarting from pause mid-countdown starts the level with no bomb ticking.
+		Host.Start (1);
+		Do ("stay \"Bomb Site\" \"Main Player\"", "press Bomb", "press Pause", "press Restart", "wait 1");
+		Assert.Null (Text ("Countdown"));
 	}
 
 	[Fact]
@@ -249,6 +254,14 @@ public class JobTests
 		Assert.Equal (new Vector3 (245, 0, 5), Position ("Main Player"));
 		Assert.False (car.canControl || car.engineRunning);
 		Assert.True (Shown ("RobotControls") && !Shown ("CarControls"));
+		// With no player assigned, the on-foot controls are not reapplied and nothing throws.
+		Host.Get ("Main Camera").GetComponent<RCCCarChange> ().player = null;
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter log = new System.IO.StringWriter ();
+		System.Console.SetOut (log);
+		Do ("wait 0.2");
+		System.Console.SetOut (console);
+		Assert.DoesNotContain ("Exception", log.ToString ());
 	}
 
 	[Fact]
