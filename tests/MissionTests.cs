@@ -1,11 +1,11 @@
-// One test for each job of shared/gaps.md, through the host's Mission scene and typed commands.
+// Tests of the Mission scene's play, through the host's scene and typed commands.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests
+public class MissionTests
 {
 	static void Do (params string[] commands)
 	{
@@ -44,7 +44,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job1_StartsTheLevelAtItsStart ()
+	public void StartsTheLevelAtItsStart ()
 	{
 		Host.Start (3);
 		Assert.Equal (Host.Get ("Start 4").transform.position, Position ("Main Player"));
@@ -55,7 +55,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job2_CountsDownAndTimesUp ()
+	public void CountsDownAndTimesUp ()
 	{
 		Host.Start (6);
 		Assert.Equal ("02:04", Text ("Timer"));
@@ -70,7 +70,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job3_PausesAndResumesByButtonAndEscape ()
+	public void PausesAndResumesByButtonAndEscape ()
 	{
 		Host.Start (6);
 		Do ("press Pause");
@@ -92,7 +92,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job4_SettingsPanelRestoresTheControlsThatWereShowing ()
+	public void SettingsPanelRestoresTheControlsThatWereShowing ()
 	{
 		Host.Start (6);
 		Do ("press ControlsPanels", "wait 5.8");
@@ -110,7 +110,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job5_14_ParkingSucceedsUnlocksTheNextLevelAndItsButtonsLoadScenes ()
+	public void ParkingSucceedsUnlocksTheNextLevelAndItsButtonsLoadScenes ()
 	{
 		PlayerPrefs.SetInt ("LevelOpen", 0);
 		Park ();
@@ -135,7 +135,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job7_JoystickAnimatesAndCrouchShrinksThePlayer ()
+	public void JoystickAnimatesAndCrouchShrinksThePlayer ()
 	{
 		Host.Start (6);
 		CharacterController body = Host.Get ("Main Player").GetComponent<CharacterController> ();
@@ -154,7 +154,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job8_FourKicksDestroyAnEnemyCar ()
+	public void FourKicksDestroyAnEnemyCar ()
 	{
 		Host.Start (0);
 		GameObject car = Host.Get ("Enemy Car");
@@ -174,7 +174,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job6_9_EnemyKicksHurtUntilTheLevelFails ()
+	public void EnemyKicksHurtUntilTheLevelFails ()
 	{
 		Host.Start (0);
 		Do ("hit \"Enemy Kicker\" \"Main Player\"");
@@ -189,7 +189,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job10_AHelicopterDiesAtZeroHealth ()
+	public void AHelicopterDiesAtZeroHealth ()
 	{
 		Host.Start (4);
 		Do ("set Helicopter EnemyHealthController.healthValue 0", "wait 4.8");
@@ -204,7 +204,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job11_TheBombBlastsAtItsCountdownAndFailsThoseNearIt ()
+	public void TheBombBlastsAtItsCountdownAndFailsThoseNearIt ()
 	{
 		Host.Start (1);
 		Do ("set \"Main Player\" BombExplosion.countdownTime 3", "stay \"Bomb Site\" \"Main Player\"", "press Bomb");
@@ -225,7 +225,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job11_AwayFromTheBombTheLevelSucceedsAndTheHelicopterComes ()
+	public void AwayFromTheBombTheLevelSucceedsAndTheHelicopterComes ()
 	{
 		Host.Start (1);
 		Do ("stay \"Bomb Site\" \"Main Player\"", "press Bomb", "move \"Main Player\" 130 0 0", "wait 4.8");
@@ -237,7 +237,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job12_EntersDrivesAndLeavesACar ()
+	public void EntersDrivesAndLeavesACar ()
 	{
 		Host.Start (2);
 		RCCCarControllerV2 car = Host.Get ("Car").GetComponent<RCCCarControllerV2> ();
@@ -265,7 +265,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job13_TheRescuedHostageFollowsThePlayer ()
+	public void TheRescuedHostageFollowsThePlayer ()
 	{
 		Host.Start (2);
 		Assert.False (Shown ("Rescue"));
@@ -280,7 +280,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job15_PoliceChaseThePlayerOrTheCar ()
+	public void PoliceChaseThePlayerOrTheCar ()
 	{
 		Host.Start (2);
 		NavMeshAgent police = Host.Get ("Police").GetComponent<NavMeshAgent> ();
@@ -296,7 +296,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job16_ACaptorCatchesThePlayerOnce ()
+	public void ACaptorCatchesThePlayerOnce ()
 	{
 		Host.Start (5);
 		Do ("wait 2");
@@ -310,7 +310,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job17_LookAtFacesThePlayer ()
+	public void LookAtFacesThePlayer ()
 	{
 		Host.Start (0);
 		Assert.Equal (90f, Host.Get ("Watcher").transform.rotation.eulerAngles.y, 3);
@@ -319,7 +319,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job18_RunningIntoAStreetLightHandsItToPhysics ()
+	public void RunningIntoAStreetLightHandsItToPhysics ()
 	{
 		Host.Start (0);
 		Do ("hit \"Main Player\" \"Street Light\"");
