@@ -89,25 +89,14 @@ public class BombExplosion : MonoBehaviour
 
     string GetTimeString(float sec)
     {
-        string timeString = "00:00:00";
-
         // Example: 65.37 gives minute 1 and sec 5.37; only the seconds are shown, padded to "05".
-        int minute = ((int)sec) / 60;
+        int minute = (int)sec / 60;
         sec -= minute * 60;
-
-        int msec = (int)(((sec - (int)sec)) * 100f);
-
-        string msecS = msec.ToString();
-        if (msec < 10) msecS = "0" + msec.ToString();
 
         string secS = ((int)sec).ToString();
         if (sec < 10) secS = "0" + ((int)sec).ToString();
 
-        string minS = minute.ToString();
-        if (minute < 10) minS = "0" + minute.ToString();
-
-        timeString = secS;
-        countdown.text = timeString;
-        return timeString;
+        countdown.text = secS;
+        return secS;
     }
 }

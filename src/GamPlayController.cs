@@ -366,35 +366,26 @@ public class GamPlayController : MonoBehaviour {
 	/// </summary>
 	string GetTimeString(float sec)
 	{
-		string tempString = "00:00:00";
-
 		int minutes = (int) sec / 60;
 		int seconds = (int) sec - 60 * minutes;
-		int fraction = (int)((sec - (int)sec)*100);
 
-		string temp2, temp3, temp4;
-		temp4 = fraction.ToString ();
-		if (fraction < 10)
-		{
-			temp4 = "0" + fraction.ToString ();;
-		}
-
-		temp3 = seconds.ToString ();
+		string minutesText, secondsText;
+		secondsText = seconds.ToString ();
 		if (seconds < 10)
 		{
-			temp3 = "0" + seconds.ToString ();
+			secondsText = "0" + seconds.ToString ();
 		}
 
-		temp2 = minutes.ToString ();
+		minutesText = minutes.ToString ();
 		if (minutes < 10)
 		{
-			temp2 = "0" + minutes.ToString ();
+			minutesText = "0" + minutes.ToString ();
 		}
-		tempString = temp2 + ":" + temp3;
+		string timeString = minutesText + ":" + secondsText;
 
-		timeUILabel.text = tempString;
+		timeUILabel.text = timeString;
 
-		return tempString;
+		return timeString;
 	}
 
 	IEnumerator waitDestroyBanner()
