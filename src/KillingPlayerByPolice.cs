@@ -21,7 +21,7 @@ public class KillingPlayerByPolice : MonoBehaviour
 			agent.speed=13.0f;
 		else if(GlobalGameHandler.LevelNo==9)
 			agent.speed=15.0f;
-		StartCoroutine (waitDestroyBanner ());
+		StartCoroutine (waitForMapMarker ());
 	}//Ends Start
 	void Update ()
 	{
@@ -39,7 +39,7 @@ public class KillingPlayerByPolice : MonoBehaviour
 		}
 	
 	}
-	IEnumerator waitDestroyBanner ()
+	IEnumerator waitForMapMarker ()
 	{
 		yield return new WaitForSeconds (4.0f);
 		GetComponent<MapMarker>().enabled=true;
